@@ -65,22 +65,30 @@ public class BossMove1 : MonoBehaviour {
 			Singleton<ResourcePool>.Instance
 				.SetToFreeList(other.GetComponent<BulletPlayer>().resourceName, 
 				               other.gameObject);
-			baseHp -- ;
-			if(baseHp <= 0)
-			{
-				// The "Boss" child of "Spawnner" is turned on in Start and off here, bracketing
-				// the fight.
-				GameObject.Find ("Spawnner").transform.FindChild ("Boss").gameObject.SetActive (false);
-				Singleton<ScoreManager>.Instance.AddScore(score);
-				Singleton<BGMPlayer>.Instance.StopBGM();
-				Instantiate (damageEff, transform.position, Quaternion.identity);
-				PCInfo.isClear = true;
-				gameObject.SetActive(false);
-			}
+			Damage();
 		}
 
 		if (other.tag == "Finish") {
 			moveTrigger = false;
+		}
+	}
+
+	/// <summary>
+	/// One hit, from the boss's own collider or from a BossHit part.
+	/// </summary>
+	void Damage()
+	{
+		baseHp -- ;
+		if(baseHp <= 0)
+		{
+			// The "Boss" child of "Spawnner" is turned on in Start and off here, bracketing
+			// the fight.
+			GameObject.Find ("Spawnner").transform.FindChild ("Boss").gameObject.SetActive (false);
+			Singleton<ScoreManager>.Instance.AddScore(score);
+			Singleton<BGMPlayer>.Instance.StopBGM();
+			Instantiate (damageEff, transform.position, Quaternion.identity);
+			PCInfo.isClear = true;
+			gameObject.SetActive(false);
 		}
 	}
 }

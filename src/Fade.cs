@@ -4,7 +4,7 @@ public class Fade : MonoBehaviour {
 	
 	public float duration = 2f;
 	private float alpha = 1.0f;
-	private float changeDelta = 1.0f;
+	private float changeDelta = 0.1f;
 	
 	public Transform messageTarget;
 	public string functionName;
@@ -17,8 +17,8 @@ public class Fade : MonoBehaviour {
 	{
 		originColor = renderer.material.color;
 		
-		// changeDelta is 1, so alpha goes from 1 to 0 in one step: the sprite vanishes on the
-		// first tick, 4 s after Start.
+		// Ten steps of 0.1, one every duration × 0.1 s from 4 s after Start, fade the sprite out
+		// over duration.
 		repeatTime  = duration * changeDelta;
 		
 		InvokeRepeating("FadeOut",4.0f, repeatTime);

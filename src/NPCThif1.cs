@@ -14,15 +14,15 @@ public class NPCThif1 : MonoBehaviour {
 	private int baseHp;
 	private Vector3 myPosition;
 
-	/// <summary>
-	/// Health is set in Start only, so a pooled reuse keeps the hp left from its last life.
-	/// </summary>
 	void Start() {
-		baseHp = hp;
 		gameObject.SetActive (true);
 	}
 
+	/// <summary>
+	/// Health resets on each enable, so a pooled reuse comes back at full hp.
+	/// </summary>
 	void OnEnable() {
+		baseHp = hp;
 		myPosition = transform.position;
 		
 		if (myPosition.x > 0) {

@@ -42,8 +42,8 @@ public class ResourcePool : Singleton<ResourcePool>
 	}
 	
 	/// <summary>
-	/// Returns null when no entry has this name; an exhausted entry grows by one fresh instance
-	/// before handing it out.
+	/// Returns null when no entry has this name; an exhausted entry grows by one fresh instance,
+	/// counted in its numOfResource, before handing it out.
 	/// </summary>
 	public GameObject GetFromFreeList(string resourceName, Transform spawnPos){
 		foreach(Resource each in poolResources){
@@ -60,6 +60,7 @@ public class ResourcePool : Singleton<ResourcePool>
 							
 							newOne.transform.parent = parentPos;
 							temp.SetResource(newOne);
+							temp.numOfResource++;
 							break;
 						}
 					}
