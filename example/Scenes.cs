@@ -340,7 +340,7 @@ public static class Scenes
 		GameObject boss = Obj("Boss", 0, 0, prefabs, "BossSize").Box(2.5f, 1.2f);
 		boss.Add<AudioSource>();
 		Transform muzzle = Point("ShootPos", boss, 0, -1);
-		boss.Add<BossMove1>(b => { b.hitSound = hit; b.score = 5000; b.hp = 30; b.moveSpeed2 = 2; b.damageEff = prefabs.FindChild("BigExplosion").gameObject; });
+		boss.Add<BossMove1>(b => { b.hitSound = hit; b.score = 5000; b.hp = 20; b.moveSpeed2 = 2; b.damageEff = prefabs.FindChild("BigExplosion").gameObject; });
 		boss.Add<BossShoot>(b => { b.bulletName = "Type2D"; b.shootPos = muzzle; });
 		boss.Add<BoneSFX>(b => b.combine = new AudioClip("combine", 0.5f));
 		boss.Add<TimeDestroyerBoss>(t => { t.poolName = "Boss"; t.damageEff = prefabs.FindChild("BigExplosion").gameObject; t.lifeTime = 40; });
