@@ -64,5 +64,16 @@ public abstract class Play
 		Engine.Release();
 	}
 
+	/// <summary>A pool of count copies of each named blank prefab, filled.</summary>
+	protected static ResourcePool Pool(int count, params string[] names)
+	{
+		ResourcePool pool = Scenes.Obj("ResourcePool", 0, 20).Add<ResourcePool>();
+		pool.freePos = pool.parentPos = pool.transform;
+		pool.poolResources = names.Select(n => new Resource { resourceName = n, prefab = Scenes.Off(Scenes.Obj(n)), numOfResource = count }).ToArray();
+		Scenes.Wake();
+		Step();
+		return pool;
+	}
+
 	protected static int Heard(string clip) { return Engine.log.Count(l => l == "sound: " + clip); }
 }

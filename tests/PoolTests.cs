@@ -4,16 +4,6 @@ using Xunit;
 
 public class PoolTests : Play
 {
-	static ResourcePool Pool(int count, params string[] names)
-	{
-		ResourcePool pool = Scenes.Obj("ResourcePool", 0, 20).Add<ResourcePool>();
-		pool.freePos = pool.parentPos = pool.transform;
-		pool.poolResources = names.Select(n => new Resource { resourceName = n, prefab = Scenes.Off(Scenes.Obj(n)), numOfResource = count }).ToArray();
-		Scenes.Wake();
-		Step();
-		return pool;
-	}
-
 	[Fact]
 	public void GetsComeOutActiveAtTheSpawnPointAndReturnsGoBack()
 	{
