@@ -64,12 +64,15 @@ public abstract class Play
 		Engine.Release();
 	}
 
-	/// <summary>A pool of count copies of each named blank prefab, filled.</summary>
-	protected static ResourcePool Pool(int count, params string[] names)
+	/// <summary>An inactive object to clone.</summary>
+	protected static GameObject Prefab(string name) { return Scenes.Off(Scenes.Obj(name)); }
+
+	/// <summary>A pool of count copies of each prefab, under its name, filled.</summary>
+	protected static ResourcePool Pool(int count, params GameObject[] prefabs)
 	{
 		ResourcePool pool = Scenes.Obj("ResourcePool", 0, 20).Add<ResourcePool>();
 		pool.freePos = pool.parentPos = pool.transform;
-		pool.poolResources = names.Select(n => new Resource { resourceName = n, prefab = Scenes.Off(Scenes.Obj(n)), numOfResource = count }).ToArray();
+		pool.poolResources = prefabs.Select(p => new Resource { resourceName = p.name, prefab = p, numOfResource = count }).ToArray();
 		Scenes.Wake();
 		Step();
 		return pool;

@@ -7,7 +7,7 @@ public class PoolTests : Play
 	[Fact]
 	public void GetsComeOutActiveAtTheSpawnPointAndReturnsGoBack()
 	{
-		ResourcePool pool = Pool(2, "Bullet");
+		ResourcePool pool = Pool(2, Prefab("Bullet"));
 		Transform point = Scenes.Obj("At", 1, 2).transform;
 		point.Rotate(0, 0, 90);
 		Assert.Equal(0, Active("Bullet(Clone)"));
@@ -26,7 +26,7 @@ public class PoolTests : Play
 	[Fact]
 	public void AnExhaustedEntryGrowsAndGoesOnHandingOutItsCopies()
 	{
-		ResourcePool pool = Pool(1, "Bullet");
+		ResourcePool pool = Pool(1, Prefab("Bullet"));
 		Transform point = Scenes.Obj("At").transform;
 		GameObject a = pool.GetFromFreeList("Bullet", point), b = pool.GetFromFreeList("Bullet", point);
 		Assert.NotNull(b);
@@ -40,7 +40,7 @@ public class PoolTests : Play
 	[Fact]
 	public void Spawner1stSpawnsInTurnStopsAtTheBossAndWrapsAfterTheNextStage()
 	{
-		Pool(3, "A", "B", "Boss");
+		Pool(3, Prefab("A"), Prefab("B"), Prefab("Boss"));
 		GameObject o = Scenes.Obj("Spawnner");
 		Spawner1st spawner = o.Add<Spawner1st>(s =>
 		{
@@ -67,7 +67,7 @@ public class PoolTests : Play
 	[Fact]
 	public void Spawner2ndTakesTheMainPointLeftOfTheShipTheSubPointRightOfItOrAnyPoint()
 	{
-		Pool(3, "A", "B");
+		Pool(3, Prefab("A"), Prefab("B"));
 		GameObject ship = Scenes.Obj("Player", -1, -3, null, "Player");
 		GameObject o = Scenes.Obj("Boss");
 		o.Add<Spawner2nd>(s =>
@@ -89,8 +89,8 @@ public class PoolTests : Play
 	[Fact]
 	public void SpawnerProtoInstantiatesItsListInTurnAndWaveTimerTurnsEachWaveOnOnce()
 	{
-		GameObject x = Scenes.Off(Scenes.Obj("X")), y = Scenes.Off(Scenes.Obj("Y"));
-		GameObject w1 = Scenes.Off(Scenes.Obj("W1")), w2 = Scenes.Off(Scenes.Obj("W2"));
+		GameObject x = Prefab("X"), y = Prefab("Y");
+		GameObject w1 = Prefab("W1"), w2 = Prefab("W2");
 		Scenes.Obj("SpawnerProto", 2, 4).Add<SpawnerProto>(s => { s.enemies = new[] { x, y }; s.spawnDelay = 0.5f; s.spawnTime = 1; });
 		Scenes.Obj("WaveTimer").Add<WaveTimer>(w => w.waveInfo = new[] { new WaveInfo { wave = w1, timer = 1 }, new WaveInfo { wave = w2, timer = 1 } });
 		Scenes.Wake();
