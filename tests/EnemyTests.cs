@@ -55,9 +55,8 @@ public class EnemyTests : Play
 	[Fact]
 	public void ACloudBobsBouncesLeavesAfterFourBouncesAndDivesWhenShot()
 	{
-		GameObject ship = Stage();
+		Stage();
 		Step();
-		ship.SetActive(false);
 		GameObject cloud = Spawn("Cloud", 3, 0);
 		Run(0.2f);
 		Assert.NotEqual(0, cloud.transform.position.y);
@@ -66,7 +65,6 @@ public class EnemyTests : Play
 		Assert.True(cloud.activeSelf);
 		Run(6);
 		Assert.False(cloud.activeSelf);
-		ship.SetActive(true);
 		GameObject shot = Spawn("Cloud", 2, 0);
 		Spawn("Bullet1", 2, 0);
 		Step();

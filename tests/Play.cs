@@ -26,7 +26,8 @@ public abstract class Play
 	protected static void Step() { Engine.Step(Frame); }
 
 	/// <summary>
-	/// The stage as the game reaches it, from the title; quiet holds back its spawners.
+	/// The stage as the game reaches it, from the title; quiet holds back its spawners and the
+	/// intro's end, so that the ship only shoots when a test says.
 	/// </summary>
 	protected static GameObject Stage(bool quiet = true)
 	{
@@ -38,6 +39,7 @@ public abstract class Play
 			Get<Spawner1st>().spInfo[0].spawnTime = 1e4f;
 			Get<SpawnerProto>().spawnDelay = 1e4f;
 			Get<WaveTimer>().waveInfo[0].timer = 1e4f;
+			Get<Fade>().duration = 1e4f;
 		}
 		return GameObject.FindGameObjectWithTag("Player");
 	}
