@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -16,10 +18,13 @@ public static class Program
 		int scene = 0, frames = 0;
 		bool gameOverSeen = false;
 		string hud = "";
+		int shots = 0;
+		var flying = new HashSet<UnityEngine.Object>();
 		for (int i = 0; i < 60 * 240; i++)
 		{
 			if (Application.loadedLevel != scene)
 			{
+				if (scene == 1) Console.WriteLine("the ship fired " + shots + " shots");
 				scene = Application.loadedLevel;
 				frames = 0;
 				Engine.Release();
@@ -31,6 +36,9 @@ public static class Program
 			else if (scene == 2 && frames == 360) Tap(160, 240);
 			else if (scene == 1) Play(frames);
 			else Engine.Step(Frame);
+			UnityEngine.Object[] bullets = UnityEngine.Object.FindObjectsOfType(typeof(BulletPlayer));
+			shots += bullets.Count(b => !flying.Contains(b));
+			flying = new HashSet<UnityEngine.Object>(bullets);
 			var score = UnityEngine.Object.FindObjectOfType(typeof(ScoreManager)) as ScoreManager;
 			if (score != null && score.scoreGUI.text != "" && score.scoreGUI.text + "/" + score.liveGUI.text != hud)
 			{
