@@ -211,6 +211,7 @@ namespace UnityEngine
 			transform.parent = null;
 			foreach (Component c in components) c.destroyed = true;
 			Engine.objects.Remove(this);
+			Engine.invokes.RemoveAll(i => i.owner.gameObject == (object)this);
 		}
 	}
 
