@@ -72,7 +72,7 @@ public static class Scenes
 		return Obj(name, 0, 0, parent).Add<GUIText>();
 	}
 
-	public static AudioClip[] Tracks()
+	static AudioClip[] Tracks()
 	{
 		return new[] { new AudioClip("bgm0-title", 4), new AudioClip("bgm1-stage", 6), new AudioClip("bgm2", 5), new AudioClip("bgm3-boss", 6),
 		               new AudioClip("bgm4", 5), new AudioClip("bgm5-powerup", 2), new AudioClip("bgm6-die", 2) };

@@ -121,7 +121,7 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public bool activeInHierarchy
+		internal bool activeInHierarchy
 		{
 			get { return activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
