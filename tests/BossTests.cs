@@ -3,15 +3,6 @@ using Xunit;
 
 public class BossTests : Play
 {
-	static void Shoot(GameObject target, int bullets, float below = 0)
-	{
-		for (int i = 0; i < bullets; i++)
-		{
-			Spawn("Bullet1", target.transform.position.x, target.transform.position.y - below);
-			Step();
-		}
-	}
-
 	[Fact]
 	public void BossComesDownToFinishFollowsTheShipAndItsDeathClearsTheStage()
 	{

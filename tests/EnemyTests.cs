@@ -82,11 +82,7 @@ public class EnemyTests : Play
 		GameObject thief = Spawn("Thief", -2, 1);
 		Run(0.5f);
 		Assert.Equal(-1.25f, thief.transform.position.x, 2);
-		for (int i = 0; i < 2; i++)
-		{
-			Spawn("Bullet1", thief.transform.position.x, 1);
-			Step();
-		}
+		Shoot(thief, 2);
 		Assert.False(thief.activeSelf);
 		Assert.Equal(1, Active("Item(Clone)"));
 		Assert.Equal(10, PCInfo.score);
@@ -99,11 +95,7 @@ public class EnemyTests : Play
 		var second = (GameObject)Object.Instantiate(Get<SpawnerProto>().enemies[0], new Vector3(-2, 0, 0), Quaternion.identity);
 		Run(1);
 		Assert.Equal(-1, second.transform.position.x, 1);
-		for (int i = 0; i < 2; i++)
-		{
-			Spawn("Bullet1", second.transform.position.x, 0);
-			Step();
-		}
+		Shoot(second, 2);
 		Assert.False(second.activeSelf);
 		Assert.Equal(1, Active("Item1(Clone)"));
 		Assert.Equal(20, PCInfo.score);

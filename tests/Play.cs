@@ -53,6 +53,16 @@ public abstract class Play
 		return Get<ResourcePool>().GetFromFreeList(name, Scenes.Obj("At", x, y).transform);
 	}
 
+	/// <summary>Player bullets, one a frame, at the target or below it.</summary>
+	protected static void Shoot(GameObject target, int bullets, float below = 0)
+	{
+		for (int i = 0; i < bullets; i++)
+		{
+			Spawn("Bullet1", target.transform.position.x, target.transform.position.y - below);
+			Step();
+		}
+	}
+
 	protected static int Active(string name)
 	{
 		return Object.FindObjectsOfType(typeof(Transform)).Count(t => ((Transform)t).gameObject.name == name);
