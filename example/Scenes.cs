@@ -141,8 +141,11 @@ public static class Scenes
 	{
 		var hit = new AudioClip("hit", 0.2f);
 		Camera();
-		Obj("BG1").Add<Renderer>();
-		Obj("BG2", 0, 13).Add<Renderer>();
+		foreach (GameObject bg in new[] { Obj("BG1"), Obj("BG2", 0, 13) })
+		{
+			bg.Add<Renderer>();
+			bg.Add<BGScorll>(b => b.screenHeight = 13);
+		}
 
 		GameObject ship = Obj("Player", 0, -3, null, "Player").Box(0.8f, 0.8f);
 		ship.Add<AudioSource>();

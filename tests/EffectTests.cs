@@ -4,22 +4,33 @@ using Xunit;
 public class EffectTests : Play
 {
 	[Fact]
-	public void EffectsStepTheSheetScrollAndSpin()
+	public void EffectsStepTheSheetAndSpin()
 	{
 		GameObject fx = Scenes.Obj("Fx");
 		fx.Add<Renderer>();
 		fx.Add<AnimateSprite>(a => a.totalCells = 8);
 		fx.Add<Spin>(s => s.speed = 90);
-		GameObject bg = Scenes.Obj("BG", 0, -12.9f);
-		bg.Add<BGScorll>(b => { b.screenHeight = 13; b.zPos = 2; });
 		Scenes.Wake();
 		Run(0.68f);
 		Assert.Equal(new Vector2(0.5f, 0.5f), fx.renderer.material.GetTextureOffset("_MainTex"));
 		Assert.Equal(new Vector2(0.25f, 0.25f), fx.renderer.material.GetTextureScale("_MainTex"));
 		Run(0.32f);
 		Assert.InRange((fx.transform.rotation * Vector3.up - new Vector3(-1, 0, 0)).magnitude, 0, 0.01f);
-		Assert.InRange(bg.transform.position.y, 12.7f, 12.9f);
-		Assert.Equal(2, bg.transform.position.z);
+	}
+
+	[Fact]
+	public void TheStageBackgroundsScrollDownAndWrapOnTopOfEachOther()
+	{
+		Stage();
+		GameObject bg1 = GameObject.Find("BG1"), bg2 = GameObject.Find("BG2");
+		bg1.GetComponent<BGScorll>().zPos = 2;
+		Run(1);
+		Assert.InRange(bg1.transform.position.y, -0.31f, -0.29f);
+		Assert.InRange(bg2.transform.position.y, 12.69f, 12.71f);
+		Run(42.4f);
+		Assert.InRange(bg1.transform.position.y, 12.9f, 13);
+		Assert.Equal(2, bg1.transform.position.z);
+		Assert.InRange(bg2.transform.position.y, -0.1f, 0);
 	}
 
 	[Fact]
