@@ -163,14 +163,14 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float mass = 1, gravityScale = 1;
+		public float gravityScale = 1;
 
 		/// <summary>
 		/// One 50 Hz physics step of the force.
 		/// </summary>
 		public void AddForce(Vector2 force)
 		{
-			velocity = new Vector2(velocity.x + force.x * 0.02f / mass, velocity.y + force.y * 0.02f / mass);
+			velocity = new Vector2(velocity.x + force.x * 0.02f, velocity.y + force.y * 0.02f);
 		}
 	}
 
