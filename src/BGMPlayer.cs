@@ -11,7 +11,8 @@ public class BGMPlayer : Singleton<BGMPlayer> {
 	float playCheckTime = 0.01f;
 	
 	/// <summary>
-	/// Keeps only the first BGMPlayer found and destroys the rest, so one survives scene loads.
+	/// A copy loaded with a scene destroys itself when a BGMPlayer is already there, so the one kept
+	/// by DontDestroyOnLoad survives scene loads.
 	/// </summary>
 	void Awake()
 	{
@@ -20,10 +21,7 @@ public class BGMPlayer : Singleton<BGMPlayer> {
 	
 	 if(clips.Length != 1)
 	 {
-		  for(int i = 1; i < clips.Length; i++)
-		  {
-			  Destroy(clips[i].gameObject);
-		  }
+		  Destroy(gameObject);
 	  }
 	}
 	 // Use this for initialization

@@ -25,8 +25,8 @@ public class NPCCloud : MonoBehaviour {
 	private int changeCount = 0;
 
 	/// <summary>
-	/// Runs on each pool reuse, so health, state flags and direction are reset here; clouds on the
-	/// right start moving left.
+	/// Runs on each pool reuse, so health, state flags, the bounce count and direction are reset
+	/// here; clouds on the right start moving left.
 	/// </summary>
 	void OnEnable() {
 		myPosition = transform.position;
@@ -34,6 +34,7 @@ public class NPCCloud : MonoBehaviour {
 		gameObject.SetActive (true);
 		isGoDown = false;
 		isTranslateChange = false;
+		changeCount = 0;
 		if (myPosition.x > 0) {
 			go = -1f;
 		} else{

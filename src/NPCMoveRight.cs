@@ -18,6 +18,7 @@ public class NPCMoveRight : MonoBehaviour {
 	void OnEnable() {
 		Vector3 myPosition = transform.position;
 		baseHp = hp;
+		moveTrigger = false;
 		gameObject.SetActive (true);
 		
 		if (myPosition.x > 0) {

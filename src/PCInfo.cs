@@ -10,6 +10,7 @@ public class PCInfo : MonoBehaviour {
 	
 	enum State{Playing,Explosion,Invincible};
 	State state;
+	State stateBeforePause;
 	
 	/// <summary>
 	/// Statics carry lives, score and power level from one stage scene to the next.
@@ -264,16 +265,18 @@ public class PCInfo : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Reuses the Explosion state so that input and hits are ignored while paused.
+	/// Reuses the Explosion state so that input and hits are ignored while paused; UnPause gives
+	/// back the state from before the pause.
 	/// </summary>
 	public void Pause()
 	{
+		stateBeforePause = state;
 		state = State.Explosion;
 	}
 	
 	public void UnPause()
 	{
-		state = State.Playing;
+		state = stateBeforePause;
 	}
 
 }

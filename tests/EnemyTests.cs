@@ -63,6 +63,12 @@ public class EnemyTests : Play
 		Assert.True(cloud.transform.position.x < 3);
 		Run(10);
 		Assert.True(cloud.activeSelf);
+		Get<ResourcePool>().SetToFreeList("Cloud", cloud);
+		Spawn("Cloud", 2, 4);
+		Spawn("Cloud", 2, 4);
+		Assert.Same(cloud, Spawn("Cloud", 3, 0));
+		Run(10);
+		Assert.True(cloud.activeSelf);
 		Run(6);
 		Assert.False(cloud.activeSelf);
 		GameObject shot = Spawn("Cloud", 2, 0);

@@ -19,6 +19,8 @@ public class HitTests : Play
 		Assert.Equal(1, PCInfo.lv);
 		Assert.Equal(0, ship.transform.position.x);
 		Assert.InRange(ship.transform.position.y, -3, -2.8f);
+		Tap(3.6f, 5.9f);
+		Tap(3.6f, 5.9f);
 		Spawn("Enemy1", 0, -3);
 		Run(3.2f);
 		Assert.Equal(2, PCInfo.lives);
