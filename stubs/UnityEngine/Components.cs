@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine, not Unity itself: the transform and the components that the
-// scripts use (no renderer, no audio device, no physics engine beyond the rules in PLAN.md).
+// scripts use (no renderer, no audio device, no physics engine beyond box triggers and moving bodies).
 using System.Collections.Generic;
 using System.Linq;
 

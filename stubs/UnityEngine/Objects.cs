@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine, not Unity itself: objects, components and behaviours, with the
-// engine rules of the scripts' jobs (activation, messages, invokes, coroutines, cloning).
+// engine rules that the scripts rely on (activation, messages, invokes, coroutines, cloning).
 using System;
 using System.Collections;
 using System.Collections.Generic;
