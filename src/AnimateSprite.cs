@@ -26,16 +26,15 @@ public class AnimateSprite : MonoBehaviour {
 		var size = new Vector2(sizeX,sizeY);
  
  
-		// Despite the names, currentRow is the column within the sheet and currentCol the row;
-		// with colCount 4, index 6 gives column 2, row 1.
-		var currentRow = index % colCount ;
-		var currentCol = index / colCount;
+		// With colCount 4, index 6 gives column 2, row 1.
+		var currentCol = index % colCount ;
+		var currentRow = index / colCount;
 
  
-		float offsetX = (currentRow + colNumber) * size.x;
+		float offsetX = (currentCol + colNumber) * size.x;
 		// Texture V runs bottom to top, so row 0 sits at 1 - sizeY; with rowCount 4 that is 0.75,
 		// and row 1 is 0.5.
-		float offsetY = (1.0f - size.y) - (currentCol + rowNumber) * size.y;  
+		float offsetY = (1.0f - size.y) - (currentRow + rowNumber) * size.y;  
  
          
 		var offset = new Vector2(offsetX,offsetY);

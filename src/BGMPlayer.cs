@@ -16,10 +16,10 @@ public class BGMPlayer : Singleton<BGMPlayer> {
 	/// </summary>
 	void Awake()
 	{
-		BGMPlayer[] clips 
+		BGMPlayer[] players 
 	     = FindObjectsOfType(typeof(BGMPlayer)) as BGMPlayer[];
 	
-	 if(clips.Length != 1)
+	 if(players.Length != 1)
 	 {
 		  Destroy(gameObject);
 	  }

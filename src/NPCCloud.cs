@@ -109,8 +109,8 @@ public class NPCCloud : MonoBehaviour {
 		
 		// Adds a cosine bob to the world y position; with amplitude 4 and omega 4 the cycle lasts
 		// about 1.57 s.
-		float x = amplitude * Mathf.Cos (omega * index) * Time.deltaTime;
-		transform.Translate (0.0f,x, 0.0f, Space.World);
+		float y = amplitude * Mathf.Cos (omega * index) * Time.deltaTime;
+		transform.Translate (0.0f,y, 0.0f, Space.World);
 	}
 
 	IEnumerator ChangeTranslate() {
@@ -120,12 +120,10 @@ public class NPCCloud : MonoBehaviour {
 	}
 
 	void GoDown() {
-		var myTransform = this.transform;
-
 		GameObject player = GameObject.FindGameObjectWithTag ("Player");
 		target = player.transform;
 		
-		heading = target.position - myTransform.position;
+		heading = target.position - transform.position;
 		distance = heading.magnitude;
 		direction = heading / distance;
 		isGoDown = true;

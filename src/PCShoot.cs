@@ -61,35 +61,35 @@ public class PCShoot : Singleton<PCShoot> {
 	   }
    }
 	
-	void Fire1(int index1, int index2)
+	void Fire1(int bulletIndex, int posIndex)
 	{
-		Singleton<ResourcePool>.Instance.GetFromFreeList(bulletName[index1],pos[index2]);
+		Singleton<ResourcePool>.Instance.GetFromFreeList(bulletName[bulletIndex],pos[posIndex]);
 	}
 	
-	IEnumerator Fire2(int index1, int index2)
+	IEnumerator Fire2(int bulletIndex, int posIndex)
 	{
-	    Singleton<ResourcePool>.Instance.GetFromFreeList(bulletName[index1],pos[index2]);
+	    Singleton<ResourcePool>.Instance.GetFromFreeList(bulletName[bulletIndex],pos[posIndex]);
 		yield return new WaitForSeconds(timeSub);
-	    Singleton<ResourcePool>.Instance.GetFromFreeList(bulletName[index1],pos[index2]); 
+	    Singleton<ResourcePool>.Instance.GetFromFreeList(bulletName[bulletIndex],pos[posIndex]); 
 	}
 	
-	IEnumerator Fire3(int index1, int index2)
+	IEnumerator Fire3(int bulletIndex, int posIndex)
 	{
-	    Singleton<ResourcePool>.Instance.GetFromFreeList(bulletName[index1],pos[index2]);
+	    Singleton<ResourcePool>.Instance.GetFromFreeList(bulletName[bulletIndex],pos[posIndex]);
 		yield return new WaitForSeconds(timeSub);
-	    Singleton<ResourcePool>.Instance.GetFromFreeList(bulletName[index1],pos[index2]); 
+	    Singleton<ResourcePool>.Instance.GetFromFreeList(bulletName[bulletIndex],pos[posIndex]); 
 		yield return new WaitForSeconds(timeSub);
-	    Singleton<ResourcePool>.Instance.GetFromFreeList(bulletName[index1],pos[index2]); 
+	    Singleton<ResourcePool>.Instance.GetFromFreeList(bulletName[bulletIndex],pos[posIndex]); 
 	}
 	
-	IEnumerator Fire4(int index1, int index2)
+	IEnumerator Fire4(int bulletIndex, int posIndex)
 	{
-	    Singleton<ResourcePool>.Instance.GetFromFreeList(bulletName[index1],pos[index2]);
+	    Singleton<ResourcePool>.Instance.GetFromFreeList(bulletName[bulletIndex],pos[posIndex]);
 		yield return new WaitForSeconds(timeSub);
-	    Singleton<ResourcePool>.Instance.GetFromFreeList(bulletName[index1],pos[index2]); 
+	    Singleton<ResourcePool>.Instance.GetFromFreeList(bulletName[bulletIndex],pos[posIndex]); 
 		yield return new WaitForSeconds(timeSub);
-	    Singleton<ResourcePool>.Instance.GetFromFreeList(bulletName[index1],pos[index2]); 	
+	    Singleton<ResourcePool>.Instance.GetFromFreeList(bulletName[bulletIndex],pos[posIndex]); 	
 		yield return new WaitForSeconds(timeSub);
-	    Singleton<ResourcePool>.Instance.GetFromFreeList(bulletName[index1],pos[index2]); 	
+	    Singleton<ResourcePool>.Instance.GetFromFreeList(bulletName[bulletIndex],pos[posIndex]); 	
 	}
 }
